@@ -9,10 +9,13 @@ public class GUIManager : MonoBehaviour
 		GameEventManager.GameStart += GameStart;
 		GameEventManager.GameOver += GameOver;
         GameEventManager.FirstGame += FirstGame;
+		GameEventManager.TriggerFirstGame();
 	}
 
 	// Update is called once per frame
 	void Update () {
+		if (Input.GetKey("space") || (Input.touchCount > 0 && Input.GetTouch(0).phase == TouchPhase.Began))
+			GameEventManager.TriggerGameStart();
 	}
 
 	public void GameStart()
