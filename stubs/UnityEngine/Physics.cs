@@ -74,9 +74,8 @@ namespace UnityEngine
 
     static class Physics
     {
-        internal static void Step(float dt)
+        internal static void Step(float dt, List<Component> scene)
         {
-            List<Component> scene = PlayerLoop.objects.Where(o => o.InScene).SelectMany(o => o.components).ToList();
             BoxCollider[] boxes = scene.OfType<BoxCollider>().Where(b => b.enabled).ToArray();
             foreach (Rigidbody body in scene.OfType<Rigidbody>())
                 body.Step(dt, boxes);

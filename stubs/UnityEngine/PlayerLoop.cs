@@ -19,7 +19,8 @@ namespace UnityEngine
             Time.deltaTime = dt;
             now += dt;
             frame++;
-            MonoBehaviour[] behaviours = objects.Where(o => o.InScene).SelectMany(o => o.components.OfType<MonoBehaviour>()).ToArray();
+            List<Component> scene = objects.Where(o => o.InScene).SelectMany(o => o.components).ToList();
+            MonoBehaviour[] behaviours = scene.OfType<MonoBehaviour>().ToArray();
             foreach (MonoBehaviour b in behaviours.Where(b => !b.started && b.enabled))
             {
                 b.started = true;
@@ -27,7 +28,7 @@ namespace UnityEngine
             }
             foreach (MonoBehaviour b in behaviours.Where(b => b.started && b.enabled))
                 b.Send("FixedUpdate");
-            Physics.Step(dt);
+            Physics.Step(dt, scene);
             foreach (MonoBehaviour b in behaviours.Where(b => b.started && b.enabled))
                 b.Send("Update");
             foreach (var w in waiting.ToArray())
