@@ -133,11 +133,13 @@ public class Game
         return label;
     }
 
+    public GUIText[] Texts => new[] { Gui.gameOverText, Gui.scoreText, Gui.scoreValue };
+
     // What a player would see, as text.
     public string Line()
     {
         Vector3 ball = Ball.transform.position;
-        string texts = string.Concat(new[] { Gui.gameOverText, Gui.scoreText, Gui.scoreValue }.Where(t => t.enabled).Select(t => " | " + t.text));
+        string texts = string.Concat(Texts.Where(t => t.enabled).Select(t => " | " + t.text));
         string sound = Sound.GetComponent<AudioSource>().enabled ? "on" : "off";
         string button = Sound.SoundOn_btn.GetComponent<Image>().enabled ? "SoundOn" : "SoundOff";
         return $"t {Time.time:0.0} | ball z {ball.z:0.0} y {ball.y:0.0} | score {Score.text}{texts} | sound {sound} ({button} shows) | ad: {Ads.Error.text} | ground {GameObject.FindGameObjectsWithTag("Ground").Length}";

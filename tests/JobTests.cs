@@ -31,8 +31,6 @@ public class JobTests
         }
     }
 
-    static GUIText[] Texts(Game game) => new[] { game.Gui.gameOverText, game.Gui.scoreText, game.Gui.scoreValue };
-
     static GameObject[] Ground() => GameObject.FindGameObjectsWithTag("Ground");
 
     static New_ChangePos[] Blocks() => Ground().Select(o => o.GetComponent<New_ChangePos>()).Where(b => b != null).ToArray();
@@ -41,7 +39,7 @@ public class JobTests
     public void LaunchWaitsForSpaceAndAFallShowsTheHighScore()
     {
         Game game = Launch();
-        Assert.All(Texts(game), t => Assert.False(t.enabled));
+        Assert.All(game.Texts, t => Assert.False(t.enabled));
         Assert.False(game.Runner.enabled);
         Assert.False(game.Ball.GetComponent<Renderer>().enabled);
 
@@ -53,13 +51,13 @@ public class JobTests
         Run(10);
         Assert.False(game.Runner.enabled);
         Assert.Empty(Ground());
-        Assert.All(Texts(game), t => Assert.True(t.enabled));
+        Assert.All(game.Texts, t => Assert.True(t.enabled));
         Assert.True(PlayerPrefs.GetInt("High Score") > 0);
         Assert.Equal(PlayerPrefs.GetInt("High Score").ToString(), game.Gui.scoreValue.text);
 
         Run(0.02f, "space");
         Assert.True(game.Runner.enabled);
-        Assert.All(Texts(game), t => Assert.False(t.enabled));
+        Assert.All(game.Texts, t => Assert.False(t.enabled));
     }
 
     [Fact]
