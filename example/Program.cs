@@ -49,6 +49,8 @@ public class Game
             game.Pool.Platform = platform.transform;
             game.Pool.numberOfObjects = 12;
             game.Pool.recycleOffset = 6;
+            game.Pool.minY = -2;
+            game.Pool.maxY = 2;
         }
         else
         {

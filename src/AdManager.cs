@@ -31,6 +31,7 @@ public class AdManager : MonoBehaviour {
 			if (interstitial.IsLoaded ()) {
 
 				interstitial.Show ();
+				LoadAds ();
 
 				Error.text = "Show.";
 
@@ -68,6 +69,7 @@ public class AdManager : MonoBehaviour {
 			if (interstitial.IsLoaded ()) {
 
 				interstitial.Show ();
+				LoadAds ();
 
 				// Resets the TimeShowAds counter in PlayerPrefs each time an interstitial is
 				// actually shown.
@@ -104,6 +106,13 @@ public class AdManager : MonoBehaviour {
 			LoadBanner ();
 		}
 
+	}
+
+	void OnDestroy(){
+		if (this.bannerView != null)
+			bannerView.Destroy();
+		if (this.interstitial != null)
+			interstitial.Destroy();
 	}
 
 }

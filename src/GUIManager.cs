@@ -12,6 +12,13 @@ public class GUIManager : MonoBehaviour
 		GameEventManager.TriggerFirstGame();
 	}
 
+	void OnDestroy ()
+	{
+		GameEventManager.GameStart -= GameStart;
+		GameEventManager.GameOver -= GameOver;
+		GameEventManager.FirstGame -= FirstGame;
+	}
+
 	// Update is called once per frame
 	void Update () {
 		if (Input.GetKey("space") || (Input.touchCount > 0 && Input.GetTouch(0).phase == TouchPhase.Began))

@@ -33,6 +33,12 @@ public class New_PlatformManager : MonoBehaviour
         this.enabled = false;
     }
 
+    void OnDestroy()
+    {
+        GameEventManager.GameStart -= GameStart;
+        GameEventManager.GameOver -= GameOver;
+    }
+
     // Update is called once per frame
     void Update()
     {
@@ -50,10 +56,10 @@ public class New_PlatformManager : MonoBehaviour
     {
         Transform Platform = objectQueue.Dequeue();
         // One child is destroyed every TimeDestroyDelay seconds for the crumble effect. Destroy is
-        // deferred, so childCount does not drop during the frame.
-        for (int i = 0; i < Platform.gameObject.transform.childCount; i++)
+        // deferred, so the first child is gone from the list only after the wait.
+        while (Platform.gameObject.transform.childCount > 0)
         {
-            Destroy(Platform.GetChild(i).gameObject);
+            Destroy(Platform.GetChild(0).gameObject);
             yield return new WaitForSeconds(TimeDestroyDelay);
         }
         Destroy(Platform.gameObject);
@@ -105,14 +111,13 @@ public class New_PlatformManager : MonoBehaviour
         nextPosition = startPosition;
         Transform Platform = Instantiate(StartPlatform, nextPosition, this.StartPlatform.rotation) as Transform;
         float WidthBlock = Platform.GetComponent<New_Anim_Group>().Width;
-        // RandomGroup is still 0 or its last value here, so every initial group uses the same
-        // prefab.
         nextPosition.z += WidthBlock + 1.02f;
         objectQueue = new Queue<Transform>(numberOfObjects);
         for (int i = 0; i < numberOfObjects; i++)
         {
             Vector3 _Pos = nextPosition;
             _Pos.y = 0;
+            RandomGroup = Random.Range(0, Listobject.Count);
             Transform Platforms = Instantiate(Listobject[RandomGroup], _Pos, this.Listobject[RandomGroup].rotation) as Transform;
             nextPosition.y += Platforms.GetComponent<New_Anim_Group>().OffsetHeight;
             Platforms.GetComponent<New_Anim_Group>().StartPosition = nextPosition;

@@ -33,6 +33,12 @@ public class PlatformManager : MonoBehaviour
         this.enabled = false;
     }
 
+    void OnDestroy()
+    {
+        GameEventManager.GameStart -= GameStart;
+        GameEventManager.GameOver -= GameOver;
+    }
+
     // Update is called once per frame
     void Update()
     {
@@ -67,6 +73,7 @@ public class PlatformManager : MonoBehaviour
         // Fixed 3.05 spacing with no height change.
         nextPosition.z += 3.05f;
         obj.GetComponent<AutoChangePos>().Reset();
+        obj.GetComponent<AutoChangePos>().CanChange = false;
         obj.GetComponent<AutoChangePos>().CanRandom = true;
         objectQueue.Enqueue(obj);
     }
@@ -93,8 +100,7 @@ public class PlatformManager : MonoBehaviour
         int ChildCount = obj.childCount;
         
 
-        // Gives -2 to 1, so the path drifts downward on average, and the drift builds up because y
-        // is never reset.
+        // Gives -2 to 1, so the path drifts downward on average; y is kept between minY and maxY.
         int _Y = Random.Range(-2, 2);
         if (obj.childCount == 0)
         {
@@ -103,7 +109,7 @@ public class PlatformManager : MonoBehaviour
         obj.localPosition = nextPosition;
         int ToWardsWay = Random.Range(2, 4);
         nextPosition.z += 3 + ToWardsWay;
-        nextPosition.y = nextPosition.y + _Y;
+        nextPosition.y = Mathf.Clamp(nextPosition.y + _Y, minY, maxY);
         obj.GetComponent<AutoChangePos>().Reset();
         obj.GetComponent<AutoChangePos>().CanChange = true;
         obj.GetComponent<AutoChangePos>().CanRandom = true;

@@ -50,6 +50,12 @@ public class Runner : MonoBehaviour
         LastPos = BallBody.gameObject.transform.position;
     }
 
+    void OnDestroy()
+    {
+        GameEventManager.GameStart -= GameStart;
+        GameEventManager.GameOver -= GameOver;
+    }
+
     // Update is called once per frame
     void Update()
     {
@@ -137,7 +143,9 @@ public class Runner : MonoBehaviour
         GameObject[] LastObject = GameObject.FindGameObjectsWithTag("Ground");
         for (int i = 0; i < LastObject.Length; i++)
         {
-            Destroy(LastObject[i]);
+            // The pooled platforms stay: PlatformManager lays them out again at the next start.
+            if (LastObject[i].GetComponent<AutoChangePos>() == null)
+                Destroy(LastObject[i]);
         }
         GetComponent<Renderer>().enabled = false;
         GetComponent<Rigidbody>().isKinematic = true;

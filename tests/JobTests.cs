@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using System.Reflection;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -13,8 +12,6 @@ public class JobTests
     static Game Launch(bool pooled = false)
     {
         PlayerLoop.Reset();
-        foreach (string name in new[] { "GameStart", "GameOver", "FirstGame" })
-            typeof(GameEventManager).GetField(name, BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
         UnityEngine.Random.InitState(1);
         Game game = Game.Build(pooled);
         Run(1);
@@ -38,6 +35,8 @@ public class JobTests
     [Fact]
     public void LaunchWaitsForSpaceAndAFallShowsTheHighScore()
     {
+        // Loaded twice: the first scene's objects leave the game events with it.
+        Launch();
         Game game = Launch();
         Assert.All(game.Texts, t => Assert.False(t.enabled));
         Assert.False(game.Runner.enabled);
@@ -132,6 +131,22 @@ public class JobTests
         Assert.Contains(Ground(), p => p.transform.position.z > layout.Max());
         Transform gapped = Ground().Single(p => Math.Abs(p.transform.position.z - layout[5]) < 1e-4).transform;
         Assert.InRange(Math.Abs(gapped.position.y), 0.98f, 1.02f);
+
+        // After a fall, the next start lays the same pool out again, the first five flat.
+        Run(10);
+        Run(0.02f, "space");
+        Run(1);
+        Assert.Equal(12, Ground().Length);
+        Assert.All(Ground().OrderBy(p => p.transform.position.z).Take(5), p => Assert.Equal(0, p.transform.position.y));
+    }
+
+    [Fact]
+    public void PoolHeightStepsStayBetweenMinYAndMaxY()
+    {
+        Game game = Launch(pooled: true);
+        game.Pool.numberOfObjects = 200;
+        Run(0.02f, "space");
+        Assert.All(Ground(), p => Assert.InRange(p.transform.position.y, game.Pool.minY - 0.1f, game.Pool.maxY + 0.1f));
     }
 
     [Fact]
@@ -178,6 +193,9 @@ public class JobTests
         game.Ads.ShowAds();
         Assert.Equal("Show.", game.Ads.Error.text);
         Assert.Equal(0, PlayerPrefs.GetInt("TimeShowAds"));
+        game.Ads.Error.text = "";
+        game.Ads.ShowAds();
+        Assert.Equal("Show.", game.Ads.Error.text);
         game.Ads.Error.text = "";
         game.Ads.ShowBanner();
         Assert.Equal("Show.", game.Ads.Error.text);

@@ -27,7 +27,14 @@ namespace GoogleMobileAds.Api
 
         public void LoadAd(AdRequest request) => loaded = true;
         public bool IsLoaded() => loaded;
-        public void Show() => Console.WriteLine("[ad stand-in] interstitial shown");
+        // An interstitial shows once, as in the SDK; the next one is a new load.
+        public void Show()
+        {
+            loaded = false;
+            Console.WriteLine("[ad stand-in] interstitial shown");
+        }
+
+        public void Destroy() => loaded = false;
     }
 
     public class BannerView
@@ -41,5 +48,8 @@ namespace GoogleMobileAds.Api
         }
 
         public void Show() => Console.WriteLine("[ad stand-in] banner shown");
+        public void Destroy()
+        {
+        }
     }
 }

@@ -3,6 +3,11 @@ using System;
 
 namespace UnityEngine
 {
+    public static class Mathf
+    {
+        public static float Clamp(float value, float min, float max) => value < min ? min : value > max ? max : value;
+    }
+
     public struct Vector3
     {
         public float x, y, z;

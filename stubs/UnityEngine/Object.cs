@@ -93,6 +93,11 @@ namespace UnityEngine
         }
     }
 
+    public class MissingReferenceException : System.Exception
+    {
+        public MissingReferenceException(string message) : base(message) { }
+    }
+
     public class Component : Object
     {
         public GameObject gameObject { get; internal set; }
@@ -152,7 +157,9 @@ namespace UnityEngine
 
     public class Behaviour : Component
     {
-        public bool enabled = true;
+        bool on = true;
+        // Switching a destroyed component throws, as in the engine.
+        public bool enabled { get => on; set => on = Dead ? throw new MissingReferenceException(GetType().Name + " has been destroyed") : value; }
     }
 
     public class MonoBehaviour : Behaviour

@@ -59,15 +59,18 @@ namespace UnityEngine
             if (o.destroyed) return;
             o.destroyed = true;
             objects.Remove(o);
+            foreach (MonoBehaviour b in o.components.OfType<MonoBehaviour>().Where(b => b.started))
+                b.Send("OnDestroy");
             foreach (Transform child in o.transform.children.ToArray())
                 Kill(child.gameObject);
             o.transform.parentTransform?.children.Remove(o.transform);
         }
 
-        /// <summary>Stand-in only: an empty scene at time 0, with no input and no PlayerPrefs.</summary>
+        /// <summary>Stand-in only: the scene is unloaded and left empty, at time 0, with no input and no PlayerPrefs.</summary>
         public static void Reset()
         {
-            objects.Clear();
+            foreach (GameObject o in objects.ToArray())
+                Kill(o);
             destroyed.Clear();
             waiting.Clear();
             now = 0;
