@@ -22,7 +22,7 @@ public class AutoGenerate : MonoBehaviour {
 	void Update () {
         if(CurrentTime <= 0)
         {
-            ListObject.Add(GenObject(CaculatePosition()));
+            ListObject.Add(GenObject(CalculatePosition()));
             CurrentTime = TimeToCreate;
         }
         CurrentTime -= Time.deltaTime;
@@ -34,7 +34,7 @@ public class AutoGenerate : MonoBehaviour {
         return (PlatformNew);
     }
 
-    Vector3 CaculatePosition()
+    Vector3 CalculatePosition()
     {
         // Always builds on the newest entry. For example, a last platform at z 4 gives the next at
         // z 5, with x and y unchanged.

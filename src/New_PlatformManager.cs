@@ -49,36 +49,36 @@ public class New_PlatformManager : MonoBehaviour
             // The dequeue happens inside the coroutine before its first yield, so Peek on the next
             // frame already sees the following group.
             StartCoroutine(DestroyPlatform());
-            CreateNextGrouptPlatform();
+            CreateNextGroupPlatform();
         }
     }
     IEnumerator DestroyPlatform()
     {
-        Transform Platform = objectQueue.Dequeue();
+        Transform Group = objectQueue.Dequeue();
         // One child is destroyed every TimeDestroyDelay seconds for the crumble effect. Destroy is
         // deferred, so the first child is gone from the list only after the wait.
-        while (Platform.gameObject.transform.childCount > 0)
+        while (Group.gameObject.transform.childCount > 0)
         {
-            Destroy(Platform.GetChild(0).gameObject);
+            Destroy(Group.GetChild(0).gameObject);
             yield return new WaitForSeconds(TimeDestroyDelay);
         }
-        Destroy(Platform.gameObject);
+        Destroy(Group.gameObject);
     }
 
-    void CreateNextGrouptPlatform()
+    void CreateNextGroupPlatform()
     {
         Vector3 _Pos = nextPosition;
         _Pos = nextPosition;
-        Transform Platform = Instantiate(Listobject[RandomGroup], _Pos, Listobject[RandomGroup].rotation) as Transform;
+        Transform Group = Instantiate(Listobject[RandomGroup], _Pos, Listobject[RandomGroup].rotation) as Transform;
 
         // OffsetHeight is added only to the StartPosition handed to the group, and y is reset to 0
         // afterwards, so heights never add up across groups.
-        nextPosition.y += Platform.GetComponent<New_Anim_Group>().OffsetHeight;
-        Platform.GetComponent<New_Anim_Group>().StartPosition = nextPosition;
-        float WidthBlock = Platform.GetComponent<New_Anim_Group>().Width;
+        nextPosition.y += Group.GetComponent<New_Anim_Group>().OffsetHeight;
+        Group.GetComponent<New_Anim_Group>().StartPosition = nextPosition;
+        float WidthBlock = Group.GetComponent<New_Anim_Group>().Width;
 
-        objectQueue.Enqueue(Platform);
-        LastObject = Platform;
+        objectQueue.Enqueue(Group);
+        LastObject = Group;
         // Groups are spaced by their Width plus a 0.02 gap here, but by 1.02 in GameStart.
         nextPosition.z += WidthBlock + 0.02f;
         nextPosition.y = 0;
@@ -118,15 +118,15 @@ public class New_PlatformManager : MonoBehaviour
             Vector3 _Pos = nextPosition;
             _Pos.y = 0;
             RandomGroup = Random.Range(0, Listobject.Count);
-            Transform Platforms = Instantiate(Listobject[RandomGroup], _Pos, this.Listobject[RandomGroup].rotation) as Transform;
-            nextPosition.y += Platforms.GetComponent<New_Anim_Group>().OffsetHeight;
-            Platforms.GetComponent<New_Anim_Group>().StartPosition = nextPosition;
+            Transform Group = Instantiate(Listobject[RandomGroup], _Pos, this.Listobject[RandomGroup].rotation) as Transform;
+            nextPosition.y += Group.GetComponent<New_Anim_Group>().OffsetHeight;
+            Group.GetComponent<New_Anim_Group>().StartPosition = nextPosition;
 
-            float WidthBlock1 = Platforms.GetComponent<New_Anim_Group>().Width;
-            objectQueue.Enqueue(Platforms);
+            float WidthBlock1 = Group.GetComponent<New_Anim_Group>().Width;
+            objectQueue.Enqueue(Group);
             nextPosition.y = 0;
             nextPosition.z += WidthBlock1 + 1.02f;
-            LastObject = Platforms;
+            LastObject = Group;
         }
         // The start platform is not queued, so it is removed on a 3 second timer.
         StartCoroutine(AutoDestroy(Platform));

@@ -44,16 +44,16 @@ public class PlatformManager : MonoBehaviour
     {
         if (objectQueue.Peek().localPosition.z + recycleOffset < Runner.distanceTraveled)
         {
-            // Rolls 0 to 19 use Recycle_1 and 21 to 69 use Recycle_0. The value 20 and rolls 70 to
-            // 99 fall through to Recycle.
-            int Row = Random.Range(0, 100);
-            if (Row >= 0 && Row < 20)
+            // Rolls 0 to 19 use RecycleStep and 21 to 69 use RecycleFlat. The value 20 and rolls
+            // 70 to 99 fall through to Recycle.
+            int Roll = Random.Range(0, 100);
+            if (Roll >= 0 && Roll < 20)
             {
-                Recycle_1();
+                RecycleStep();
             }
-            else if (Row > 20 && Row <70)
+            else if (Roll > 20 && Roll <70)
             {
-                Recycle_0();
+                RecycleFlat();
             }
             else
             {
@@ -61,7 +61,7 @@ public class PlatformManager : MonoBehaviour
             }
         }
     }
-    void Recycle_0()
+    void RecycleFlat()
     {
         Transform obj = objectQueue.Dequeue();
         int ChildCount = obj.childCount;
@@ -87,14 +87,14 @@ public class PlatformManager : MonoBehaviour
         }
         obj.localPosition = nextPosition;
         // The int range excludes 4, so the gap is 3+2 or 3+3.
-        int ToWardsWay = Random.Range(2, 4);
-        nextPosition.z += 3 + ToWardsWay;
+        int ExtraGap = Random.Range(2, 4);
+        nextPosition.z += 3 + ExtraGap;
         obj.GetComponent<AutoChangePos>().Reset();
         obj.GetComponent<AutoChangePos>().CanChange = true;
         obj.GetComponent<AutoChangePos>().CanRandom = true;
         objectQueue.Enqueue(obj);
     }
-    void Recycle_1()
+    void RecycleStep()
     {
         Transform obj = objectQueue.Dequeue();
         int ChildCount = obj.childCount;
@@ -107,8 +107,8 @@ public class PlatformManager : MonoBehaviour
             ChildCount = 1;
         }
         obj.localPosition = nextPosition;
-        int ToWardsWay = Random.Range(2, 4);
-        nextPosition.z += 3 + ToWardsWay;
+        int ExtraGap = Random.Range(2, 4);
+        nextPosition.z += 3 + ExtraGap;
         nextPosition.y = Mathf.Clamp(nextPosition.y + _Y, minY, maxY);
         obj.GetComponent<AutoChangePos>().Reset();
         obj.GetComponent<AutoChangePos>().CanChange = true;
@@ -127,9 +127,9 @@ public class PlatformManager : MonoBehaviour
             if (i >= 5 && i <= 7)
                 Recycle();
             else if (i < 5)
-                Recycle_0();
+                RecycleFlat();
             else if (i > 7)
-                Recycle_1();
+                RecycleStep();
         }
         this.enabled = true;
     }

@@ -3,7 +3,7 @@ using UnityEngine.UI;
 
 /// <summary>
 /// Rolls the ball forward at a fixed Speed, adds extra gravity, handles jumping, and scores one
-/// point per TimeInscreaeScore seconds.
+/// point per TimeIncreaseScore seconds.
 /// </summary>
 public class Runner : MonoBehaviour
 {
@@ -27,7 +27,7 @@ public class Runner : MonoBehaviour
 
     public Transform UI_Score_Value;
     int Score;
-    int TimeInscreaeScore = 1;
+    int TimeIncreaseScore = 1;
     float timer = 0;
     float TimeCheckMoving = 0.1f;
     float CheckMovingTimer;
@@ -60,7 +60,7 @@ public class Runner : MonoBehaviour
     void Update()
     {
         timer += Time.deltaTime;
-        if (timer >= TimeInscreaeScore)
+        if (timer >= TimeIncreaseScore)
         {
             Score++;
             UI_Score_Value.GetComponent<Text>().text = Score.ToString();
@@ -140,12 +140,12 @@ public class Runner : MonoBehaviour
     }
     void GameOver()
     {
-        GameObject[] LastObject = GameObject.FindGameObjectsWithTag("Ground");
-        for (int i = 0; i < LastObject.Length; i++)
+        GameObject[] Grounds = GameObject.FindGameObjectsWithTag("Ground");
+        for (int i = 0; i < Grounds.Length; i++)
         {
             // The pooled platforms stay: PlatformManager lays them out again at the next start.
-            if (LastObject[i].GetComponent<AutoChangePos>() == null)
-                Destroy(LastObject[i]);
+            if (Grounds[i].GetComponent<AutoChangePos>() == null)
+                Destroy(Grounds[i]);
         }
         GetComponent<Renderer>().enabled = false;
         GetComponent<Rigidbody>().isKinematic = true;
@@ -158,7 +158,7 @@ public class Runner : MonoBehaviour
     }
     /// <summary>
     /// Runs every 0.1 s. If the ball moved 0.05 or less since the last check, a sideways push frees
-    /// it. Line 445 then zeroes x each frame.
+    /// it. Update then zeroes x each frame.
     /// </summary>
     void CheckIsMoving()
     {
