@@ -30,8 +30,7 @@ public class AutoGenerate : MonoBehaviour {
 
     Transform GenObject(Vector3 Pos)
     {
-        Transform PlatformNew = (Transform)Instantiate(ObjectGen, Pos, ObjectGen.rotation);
-        return (PlatformNew);
+        return (Transform)Instantiate(ObjectGen, Pos, ObjectGen.rotation);
     }
 
     Vector3 CalculatePosition()

@@ -38,7 +38,7 @@ public class New_Block_Move_Anim : MonoBehaviour {
         CurrentOffsetMove = Random.Range(1, 2);
         if (CanChange)
         {
-            if (this.transform.transform.position.z - Ball.transform.position.z < DistanceToChangeMove)
+            if (this.transform.position.z - Ball.transform.position.z < DistanceToChangeMove)
             {
                 CanChange = false;
                 StartCoroutine(MoveAnim(CurrentAnimMove));

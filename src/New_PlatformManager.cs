@@ -57,7 +57,7 @@ public class New_PlatformManager : MonoBehaviour
         Transform Group = objectQueue.Dequeue();
         // One child is destroyed every TimeDestroyDelay seconds for the crumble effect. Destroy is
         // deferred, so the first child is gone from the list only after the wait.
-        while (Group.gameObject.transform.childCount > 0)
+        while (Group.childCount > 0)
         {
             Destroy(Group.GetChild(0).gameObject);
             yield return new WaitForSeconds(TimeDestroyDelay);
@@ -67,9 +67,7 @@ public class New_PlatformManager : MonoBehaviour
 
     void CreateNextGroupPlatform()
     {
-        Vector3 _Pos = nextPosition;
-        _Pos = nextPosition;
-        Transform Group = Instantiate(Listobject[RandomGroup], _Pos, Listobject[RandomGroup].rotation) as Transform;
+        Transform Group = Instantiate(Listobject[RandomGroup], nextPosition, Listobject[RandomGroup].rotation) as Transform;
 
         // OffsetHeight is added only to the StartPosition handed to the group, and y is reset to 0
         // afterwards, so heights never add up across groups.
@@ -89,7 +87,6 @@ public class New_PlatformManager : MonoBehaviour
         Vector3 _Pos = nextPosition;
         int RandomY = Random.Range(-10, 10);
         int Y_CanChange = Random.Range(0, 100);
-        _Pos = nextPosition;
         _Pos.y = RandomY;
 
         Transform Platform = Instantiate(this.Platform, _Pos, this.Platform.rotation) as Transform;

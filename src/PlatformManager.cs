@@ -64,11 +64,6 @@ public class PlatformManager : MonoBehaviour
     void RecycleFlat()
     {
         Transform obj = objectQueue.Dequeue();
-        int ChildCount = obj.childCount;
-        if (obj.childCount == 0)
-        {
-            ChildCount = 1;
-        }
         obj.localPosition = nextPosition;
         // Fixed 3.05 spacing with no height change.
         nextPosition.z += 3.05f;
@@ -80,11 +75,6 @@ public class PlatformManager : MonoBehaviour
     void Recycle()
     {
         Transform obj = objectQueue.Dequeue();
-        int ChildCount = obj.childCount;
-        if (obj.childCount == 0)
-        {
-            ChildCount = 1;
-        }
         obj.localPosition = nextPosition;
         // The int range excludes 4, so the gap is 3+2 or 3+3.
         int ExtraGap = Random.Range(2, 4);
@@ -97,15 +87,9 @@ public class PlatformManager : MonoBehaviour
     void RecycleStep()
     {
         Transform obj = objectQueue.Dequeue();
-        int ChildCount = obj.childCount;
-        
 
         // Gives -2 to 1, so the path drifts downward on average; y is kept between minY and maxY.
         int _Y = Random.Range(-2, 2);
-        if (obj.childCount == 0)
-        {
-            ChildCount = 1;
-        }
         obj.localPosition = nextPosition;
         int ExtraGap = Random.Range(2, 4);
         nextPosition.z += 3 + ExtraGap;
